@@ -1,6 +1,7 @@
 // plain stand-in for the On.* hook events that the game's hook loader makes: calling one of the
 // game's hooked methods runs the hooks added to its event, each handed the next as orig
 using System;
+using UnityEngine;
 
 namespace On;
 
@@ -24,22 +25,16 @@ public static class RainWorld
     public delegate void hook_OnModsInit(orig_OnModsInit orig, global::RainWorld self);
     public static event hook_OnModsInit OnModsInit;
 
-    internal static void Run(global::RainWorld self)
-    {
-        Hooks.Chain<orig_OnModsInit>(OnModsInit, game => { }, (hook, next) => game => ((hook_OnModsInit)hook)(next, game))(self);
-    }
+    internal static void Run(global::RainWorld self) => Hooks.Chain<orig_OnModsInit>(OnModsInit, s => { }, (h, next) => s => ((hook_OnModsInit)h)(next, s))(self);
 }
 
 public static class PlayerGraphics
 {
-    public delegate void orig_DrawSprites(global::PlayerGraphics self, global::RoomCamera.SpriteLeaser sLeaser, global::RoomCamera rCam, float timeStacker, UnityEngine.Vector2 camPos);
-    public delegate void hook_DrawSprites(orig_DrawSprites orig, global::PlayerGraphics self, global::RoomCamera.SpriteLeaser sLeaser, global::RoomCamera rCam, float timeStacker, UnityEngine.Vector2 camPos);
+    public delegate void orig_DrawSprites(global::PlayerGraphics self, RoomCamera.SpriteLeaser sLeaser, RoomCamera rCam, float timeStacker, Vector2 camPos);
+    public delegate void hook_DrawSprites(orig_DrawSprites orig, global::PlayerGraphics self, RoomCamera.SpriteLeaser sLeaser, RoomCamera rCam, float timeStacker, Vector2 camPos);
     public static event hook_DrawSprites DrawSprites;
 
-    internal static void Run(global::PlayerGraphics self, global::RoomCamera.SpriteLeaser sLeaser, global::RoomCamera rCam, float timeStacker, UnityEngine.Vector2 camPos)
-    {
-        Hooks.Chain<orig_DrawSprites>(DrawSprites, (g, s, r, t, c) => { }, (hook, next) => (g, s, r, t, c) => ((hook_DrawSprites)hook)(next, g, s, r, t, c))(self, sLeaser, rCam, timeStacker, camPos);
-    }
+    internal static void Run(global::PlayerGraphics self, RoomCamera.SpriteLeaser sLeaser, RoomCamera rCam, float timeStacker, Vector2 camPos) => Hooks.Chain<orig_DrawSprites>(DrawSprites, (s, l, r, t, c) => { }, (h, next) => (s, l, r, t, c) => ((hook_DrawSprites)h)(next, s, l, r, t, c))(self, sLeaser, rCam, timeStacker, camPos);
 }
 
 public static class Creature
@@ -48,8 +43,5 @@ public static class Creature
     public delegate void hook_HypothermiaUpdate(orig_HypothermiaUpdate orig, global::Creature self);
     public static event hook_HypothermiaUpdate HypothermiaUpdate;
 
-    internal static void Run(global::Creature self)
-    {
-        Hooks.Chain<orig_HypothermiaUpdate>(HypothermiaUpdate, creature => { }, (hook, next) => creature => ((hook_HypothermiaUpdate)hook)(next, creature))(self);
-    }
+    internal static void Run(global::Creature self) => Hooks.Chain<orig_HypothermiaUpdate>(HypothermiaUpdate, s => { }, (h, next) => s => ((hook_HypothermiaUpdate)h)(next, s))(self);
 }

@@ -6,10 +6,7 @@ using UnityEngine;
 
 public class RainWorld
 {
-    public void OnModsInit()
-    {
-        On.RainWorld.Run(this);
-    }
+    public void OnModsInit() => On.RainWorld.Run(this);
 }
 
 public class RoomCamera
@@ -22,10 +19,7 @@ public class RoomCamera
 
 public class PlayerGraphics
 {
-    public void DrawSprites(RoomCamera.SpriteLeaser sLeaser, RoomCamera rCam, float timeStacker, Vector2 camPos)
-    {
-        On.PlayerGraphics.Run(this, sLeaser, rCam, timeStacker, camPos);
-    }
+    public void DrawSprites(RoomCamera.SpriteLeaser sLeaser, RoomCamera rCam, float timeStacker, Vector2 camPos) => On.PlayerGraphics.Run(this, sLeaser, rCam, timeStacker, camPos);
 }
 
 // futile, the game's sprite library
@@ -72,34 +66,16 @@ public class Creature
     // one value, kept by the abstract creature
     public float Hypothermia
     {
-        get { return this.abstractCreature.Hypothermia; }
-        set { this.abstractCreature.Hypothermia = value; }
+        get => this.abstractCreature.Hypothermia;
+        set => this.abstractCreature.Hypothermia = value;
     }
 
-    public BodyChunk mainBodyChunk
-    {
-        get { return this.firstChunk; }
-    }
+    public BodyChunk mainBodyChunk => this.firstChunk;
+    public bool Consious => !this.dead && this.stun < 1;
 
-    public bool Consious
-    {
-        get { return !this.dead && this.stun < 1; }
-    }
-
-    public void Stun(int st)
-    {
-        this.stun = Math.Max(this.stun, st);
-    }
-
-    public void Die()
-    {
-        this.dead = true;
-    }
-
-    public void HypothermiaUpdate()
-    {
-        On.Creature.Run(this);
-    }
+    public void Stun(int st) => this.stun = Math.Max(this.stun, st);
+    public void Die() => this.dead = true;
+    public void HypothermiaUpdate() => On.Creature.Run(this);
 }
 
 public class PlayerState
@@ -127,11 +103,7 @@ public class HeatSource : IProvideWarmth
     public Room loadedRoom { get; set; }
     public float warmth { get; set; }
     public float range { get; set; }
-
-    public Vector2 Position()
-    {
-        return this.pos;
-    }
+    public Vector2 Position() => this.pos;
 }
 
 public class Room
@@ -163,22 +135,14 @@ public class RainCycle
 {
     public int cycleLength;
     public int timer;
-
-    public float CycleProgression
-    {
-        get { return (float)this.timer / this.cycleLength; }
-    }
+    public float CycleProgression => (float)this.timer / this.cycleLength;
 }
 
 // the blizzard's renderer: one colour for the whole room
 public class BlizzardGraphics
 {
     public Color pixel;
-
-    public Color GetBlizzardPixel(int x, int y)
-    {
-        return this.pixel;
-    }
+    public Color GetBlizzardPixel(int x, int y) => this.pixel;
 }
 
 public class RainWorldGame
@@ -186,11 +150,7 @@ public class RainWorldGame
     public const float DefaultHeatSourceWarmth = 0.004f;
     public const float BlizzardMaxColdness = 0.002f;
     public bool IsStorySession;
-
-    public static int BlizzardHardEndTimer(bool storySession)
-    {
-        return storySession ? 4800 : 2400;
-    }
+    public static int BlizzardHardEndTimer(bool storySession) => storySession ? 4800 : 2400;
 }
 
 public static class ModManager

@@ -15,10 +15,7 @@ public class OptionInterface
 
 public class ConfigHolder
 {
-    public Configurable<T> Bind<T>(string key, T defaultValue, ConfigAcceptableRange<T> range)
-    {
-        return new Configurable<T> { Value = defaultValue };
-    }
+    public Configurable<T> Bind<T>(string key, T defaultValue, ConfigAcceptableRange<T> range) => new Configurable<T> { Value = defaultValue };
 }
 
 public class Configurable<T>
@@ -38,16 +35,8 @@ public static class MachineConnector
 {
     private static readonly Dictionary<string, OptionInterface> registered = new Dictionary<string, OptionInterface>();
 
-    public static void SetRegisteredOI(string id, OptionInterface options)
-    {
-        registered[id] = options;
-    }
-
-    public static OptionInterface GetRegisteredOI(string id)
-    {
-        registered.TryGetValue(id, out var options);
-        return options;
-    }
+    public static void SetRegisteredOI(string id, OptionInterface options) => registered[id] = options;
+    public static OptionInterface GetRegisteredOI(string id) => registered.TryGetValue(id, out var options) ? options : null;
 }
 
 namespace Menu.Remix.MixedUI
@@ -61,15 +50,8 @@ namespace Menu.Remix.MixedUI
         public string name;
         public List<UIelement> items = new List<UIelement>();
 
-        public OpTab(OptionInterface owner, string name)
-        {
-            this.name = name;
-        }
-
-        public void AddItems(params UIelement[] items)
-        {
-            this.items.AddRange(items);
-        }
+        public OpTab(OptionInterface owner, string name) => this.name = name;
+        public void AddItems(params UIelement[] items) => this.items.AddRange(items);
     }
 
     public class OpLabel : UIelement
@@ -88,9 +70,6 @@ namespace Menu.Remix.MixedUI
     {
         public Configurable<float> config;
 
-        public OpUpdown(Configurable<float> config, Vector2 pos, float sizeX, byte decimalNum)
-        {
-            this.config = config;
-        }
+        public OpUpdown(Configurable<float> config, Vector2 pos, float sizeX, byte decimalNum) => this.config = config;
     }
 }
