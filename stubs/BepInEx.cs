@@ -5,7 +5,6 @@ using UnityEngine;
 
 namespace BepInEx
 {
-    [AttributeUsage(AttributeTargets.Class)]
     public class BepInPlugin : Attribute
     {
         public BepInPlugin(string GUID, string Name, string Version)
@@ -23,9 +22,6 @@ namespace BepInEx.Logging
 {
     public class ManualLogSource
     {
-        public void LogError(object data)
-        {
-            Console.WriteLine("[Error] " + data);
-        }
+        public void LogError(object data) => Console.WriteLine("[Error] " + data);
     }
 }
