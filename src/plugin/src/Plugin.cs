@@ -124,13 +124,13 @@ public sealed class Plugin : BaseUnityPlugin
         creature.HypothermiaGain = 0f;
         if (ModManager.MSC && creature.room.blizzardGraphics != null && creature.room.roomSettings.DangerType == MoreSlugcatsEnums.RoomRainDangerType.Blizzard && creature.room.world.rainCycle.CycleProgression > 0f)
         {
-            foreach (IProvideWarmth IProvideWarmth in creature.room.blizzardHeatSources)
+            foreach (IProvideWarmth heatSource in creature.room.blizzardHeatSources)
             {
-                float num = Vector2.Distance(creature.firstChunk.pos, IProvideWarmth.Position());
-                if (creature.abstractCreature.Hypothermia > 0.001f && IProvideWarmth.loadedRoom == creature.room && num < IProvideWarmth.range)
+                float distance = Vector2.Distance(creature.firstChunk.pos, heatSource.Position());
+                if (creature.abstractCreature.Hypothermia > 0.001f && heatSource.loadedRoom == creature.room && distance < heatSource.range)
                 {
-                    float f = Mathf.InverseLerp(IProvideWarmth.range, IProvideWarmth.range * 0.2f, num);
-                    creature.abstractCreature.Hypothermia -= Mathf.Lerp(IProvideWarmth.warmth * f, 0f, creature.HypothermiaExposure) * freezeMult;
+                    float closeness = Mathf.InverseLerp(heatSource.range, heatSource.range * 0.2f, distance);
+                    creature.abstractCreature.Hypothermia -= Mathf.Lerp(heatSource.warmth * closeness, 0f, creature.HypothermiaExposure) * freezeMult;
                     if (creature.abstractCreature.Hypothermia < 0f)
                     {
                         creature.abstractCreature.Hypothermia = 0f;
@@ -143,12 +143,12 @@ public sealed class Plugin : BaseUnityPlugin
             creature.HypothermiaGain = Mathf.Lerp(0f, RainWorldGame.DefaultHeatSourceWarmth * 0.1f, Mathf.InverseLerp(0.1f, 0.95f, creature.room.world.rainCycle.CycleProgression));
             if (!creature.abstractCreature.HypothermiaImmune)
             {
-                float num2 = (float)creature.room.world.rainCycle.cycleLength + (float)RainWorldGame.BlizzardHardEndTimer(creature.room.game.IsStorySession);
-                creature.HypothermiaGain += Mathf.Lerp(0f, RainWorldGame.BlizzardMaxColdness, Mathf.InverseLerp(0f, num2, (float)creature.room.world.rainCycle.timer));
-                creature.HypothermiaGain += Mathf.Lerp(0f, 50f, Mathf.InverseLerp(num2, num2 * 5f, (float)creature.room.world.rainCycle.timer));
+                float hardEndTime = (float)creature.room.world.rainCycle.cycleLength + RainWorldGame.BlizzardHardEndTimer(creature.room.game.IsStorySession);
+                creature.HypothermiaGain += Mathf.Lerp(0f, RainWorldGame.BlizzardMaxColdness, Mathf.InverseLerp(0f, hardEndTime, creature.room.world.rainCycle.timer));
+                creature.HypothermiaGain += Mathf.Lerp(0f, 50f, Mathf.InverseLerp(hardEndTime, hardEndTime * 5f, creature.room.world.rainCycle.timer));
             }
             Color blizzardPixel = creature.room.blizzardGraphics.GetBlizzardPixel((int)(creature.mainBodyChunk.pos.x / 20f), (int)(creature.mainBodyChunk.pos.y / 20f));
-            creature.HypothermiaGain += blizzardPixel.g / Mathf.Lerp(9100f, 5350f, Mathf.InverseLerp(0f, (float)creature.room.world.rainCycle.cycleLength + 4300f, (float)creature.room.world.rainCycle.timer));
+            creature.HypothermiaGain += blizzardPixel.g / Mathf.Lerp(9100f, 5350f, Mathf.InverseLerp(0f, creature.room.world.rainCycle.cycleLength + 4300f, creature.room.world.rainCycle.timer));
             creature.HypothermiaGain += blizzardPixel.b / 8200f;
             creature.HypothermiaExposure = blizzardPixel.g;
             if (creature.Submersion >= 0.1f)
@@ -192,9 +192,9 @@ public sealed class Plugin : BaseUnityPlugin
             {
                 if (creature.HypothermiaStunDelayCounter < 0)
                 {
-                    int num3 = (int)Mathf.Lerp(5f, 60f, Mathf.Pow(creature.Hypothermia / 2f, 8f));
+                    int stunTime = (int)Mathf.Lerp(5f, 60f, Mathf.Pow(creature.Hypothermia / 2f, 8f));
                     creature.HypothermiaStunDelayCounter = (int)UnityEngine.Random.Range(300f - creature.Hypothermia * 120f, 500f - creature.Hypothermia * 100f);
-                    creature.Stun(num3);
+                    creature.Stun(stunTime);
                 }
             }
             else
